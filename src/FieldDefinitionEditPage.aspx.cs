@@ -642,6 +642,8 @@ public class System_FieldDefinitionEditPage : WebPageBase
     protected void btnExport_Click(Object sender, EventArgs e)
     {
         IList fieldLookups = GetFieldLookups();
+        System.IO.MemoryStream stream = XMLDataProcessor.Serialize(fieldLookups);
+        WebsysUtility.DownLoadFile(Response, stream, "FieldLookup.xml");
     }
 
     protected void btnImport_Click(Object sender, EventArgs e)
