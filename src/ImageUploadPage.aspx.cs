@@ -16,7 +16,7 @@ public partial class System_ImageUploadPage : System.Web.UI.Page
     protected void btnUpload_Click(object sender, EventArgs e)
     {
         //during the following steps, if error occurs, cancel the operation!!!
-        if (flUpload.PostedFile != null)
+        if (flUpload.PostedFile != null && flUpload.PostedFile.ContentLength > 0)
         {
             //Get the save path
             string savePath = System.Configuration.ConfigurationSettings.AppSettings["UserDataPath"] + "\\Upload\\";
