@@ -11,7 +11,7 @@ namespace ExtModuleCMS.Tests
             client.Post("btnGo");
             Assert.Contains("ChannelItemPage.aspx?NodeId=56", client.Url);
             Assert.Contains("节目库", client.Html);
-            Assert.Contains("长江纪行", client.Html);
+            Assert.Contains("记录数：", client.Html);
         }
     }
 }
