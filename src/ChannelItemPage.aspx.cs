@@ -273,7 +273,7 @@ public class System_ChannelItemPage : WebPageBase
 				else
 				{
 					lnkCommand = new LinkButton();
-					lnkCommand.CommandName = node.NodeCode;
+					lnkCommand.CommandName = "Delete";
 					lnkCommand.Text = node.NodeName;
 					lnkCommand.Attributes.Add("onclick",
 						"javascript:return confirm('" + CMSResourceManager.GetInstance().GetLocaleString("MSG_CONFIRM_DELETE") + "')");

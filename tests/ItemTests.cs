@@ -186,6 +186,18 @@ namespace ExtModuleCMS.Tests
             Assert.Contains(Count(1), c.Html);
         }
 
+        [Fact]
+        public void RowDeleteLinkRemovesItsRow()
+        {
+            string tag = Tag();
+            int a = Add(tag + "-a"), keep = Add(tag + "-b");
+            SiteClient c = Search(tag);
+            string link = Regex.Match(c.Html, "<td>" + a + "</td>.*?__doPostBack\\(&#39;([^&]+)&#39;", RegexOptions.Singleline).Groups[1].Value;
+            c.Post(null, eventTarget: link, eventArgument: "");
+            Assert.Null(Row(a));
+            Assert.NotNull(Row(keep));
+        }
+
         /// <summary>Exports the rows with these ids through the EXPORT button.</summary>
         static byte[] Export(string tag, params int[] ids)
         {
