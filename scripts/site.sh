@@ -82,7 +82,11 @@ CONF
 stop() {
     [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -p "$RUN" -s stop 2>/dev/null || true
     if [ -f "$RUN/fastcgi.pid" ]; then
-        kill -- -"$(cat "$RUN/fastcgi.pid")" 2>/dev/null || kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+        local pid
+        pid=$(cat "$RUN/fastcgi.pid")
+        kill -- -"$pid" 2>/dev/null || kill "$pid" 2>/dev/null || true
+        for i in $(seq 1 20); do kill -0 "$pid" 2>/dev/null || break; sleep 0.5; done
+        kill -9 -- -"$pid" 2>/dev/null || true
         rm -f "$RUN/fastcgi.pid"
     fi
     rm -f "$RUN/nginx.pid"
