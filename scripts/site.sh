@@ -95,7 +95,7 @@ stop() {
 tests() {
     dotnet build "$ROOT/tests/ExtModuleCMS.Tests.csproj" -nologo -v:q
     local runner
-    runner=$(ls "$HOME"/.nuget/packages/xunit.runner.console/*/tools/net48/xunit.console.exe | tail -1)
+    runner=$(ls "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')"/xunit.runner.console/*/tools/net48/xunit.console.exe | tail -1)
     local rc=0
     mono "$runner" "$ROOT/tests/bin/ExtModuleCMS.Tests.dll" -parallel none -xml "$RUN/results.xml" || rc=$?
     local summary
