@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 using MySqlConnector;
 
@@ -57,21 +56,20 @@ namespace BRATALOR.SystemWebComponent.DataAccess
             IList matches = GetResourceTreeNodes(condition);
             IList all = GetResourceTreeNodes("order by ResourceTreeID");
             TreeSet treeSet = new TreeSet();
-            HashSet<int> added = new HashSet<int>();
             foreach (SYS_ResourceTree node in matches)
-                AddBranch(treeSet, added, node, all);
+                AddBranch(treeSet, node, all);
             return treeSet;
         }
 
-        private void AddBranch(TreeSet treeSet, HashSet<int> added, SYS_ResourceTree node, IList all)
+        private void AddBranch(TreeSet treeSet, SYS_ResourceTree node, IList all)
         {
-            if (!added.Add(node.ResourceTreeID))
+            if (treeSet.Ids.Contains(node.ResourceTreeID))
                 return;
             treeSet.Add(node.ResourceTreeID, node.ParentID, node.Code, node.Name);
             foreach (SYS_ResourceTree child in all)
             {
                 if (child.ParentID == node.ResourceTreeID)
-                    AddBranch(treeSet, added, child, all);
+                    AddBranch(treeSet, child, all);
             }
         }
     }
