@@ -1,5 +1,7 @@
 using System.Runtime.Serialization.Formatters.Soap;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Xml;
 
 /// <summary>
 /// XML数据处理基类
@@ -26,6 +28,13 @@ public abstract class XMLDataProcessor
     /// <returns>数据集</returns>
     public static object DeSerialize(Stream stream)
     {
+        // Mono's SoapFormatter never returns on a document that is not a SOAP envelope.
+        long start = stream.Position;
+        XmlReader reader = XmlReader.Create(stream);
+        reader.MoveToContent();
+        if (reader.LocalName != "Envelope" || reader.NamespaceURI != "http://schemas.xmlsoap.org/soap/envelope/")
+            throw new SerializationException("not a SOAP envelope");
+        stream.Position = start;
         SoapFormatter f = new SoapFormatter();
         return f.Deserialize(stream);
     }

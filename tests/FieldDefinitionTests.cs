@@ -65,6 +65,9 @@ namespace ExtModuleCMS.Tests
         [Fact]
         public void ListExportImportIntoAnotherChannelAndDelete()
         {
+            // A child with a lower order than its parent (海外, order 2) comes before it in display order.
+            SiteClient.Execute("insert into CMS_FieldLookup (FieldDefinitionID, ParentID, LookupText, LookupValue, LookupOrder) " +
+                "values (10, 17, '日本', 'JP', 1)");
             SiteClient client = SiteClient.SignedIn();
             client.Get(MainPage + "56");
             List<string> listed = Regex.Matches(client.Html, "<tr[^>]*>\\s*<td[^>]*>(\\d+)</td>").Cast<Match>()
@@ -85,6 +88,14 @@ namespace ExtModuleCMS.Tests
             Assert.Equal(Definitions(56), Definitions(channel));
             Assert.Contains("|北京|BJ|CN", Lookups(channel));
             Assert.Equal(Lookups(56), Lookups(channel));
+
+            // A well-formed file that is not an export (a rows file) shows the format message at once.
+            client.Get(MainPage + channel);
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            client.Post("btnImport", fileField: "flUpload", fileName: "in.xml",
+                fileData: Encoding.UTF8.GetBytes("<root><rows><row><col DBColumn=\"Title\">x</col></row></rows></root>"));
+            Assert.Equal("导入文件格式不看填!", Message(client.Html));
+            Assert.True(watch.Elapsed.TotalSeconds < 5);
 
             int tree = Convert.ToInt32(SiteClient.Query("select FieldDefinitionID from CMS_FieldDefinition " +
                 "where ChannelID=@p0 and FieldDisplayTypeCode='TREELOOKUP'", channel).Rows[0][0]);

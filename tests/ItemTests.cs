@@ -113,10 +113,12 @@ namespace ExtModuleCMS.Tests
             c.Get(Cms + HttpUtility.HtmlDecode(Regex.Match(c.Html, "id=\"[^\"]*lnkAdd\" href=\"([^\"]+)\"").Groups[1].Value));
             Assert.Contains("MetaDataEditPage.aspx?action=NEW&ChannelID=56", c.Url);
             c.Post("btnSave", new Dictionary<string, string> {
-                { "Title$txt", "新节目" + tag }, { "Creator$txt", "作者" + tag }, { "Source$lst", "WEB" }, { "Language$lst", "zh\nen" } });
+                { "Title$txt", "新节目" + tag }, { "Creator$txt", "作者" + tag }, { "Source$lst", "WEB" }, { "Language$lst", "zh\nen" },
+                { "Description$txt", "<p><b>海上</b>丝绸之路</p>" } });
             DataRow row = SiteClient.Query("select * from CMS_MetaData where Title=@p0", "新节目" + tag).Rows[0];
-            Assert.Equal(new object[] { 56, "NEW", "admin", "作者" + tag, "WEB", "zh,en" },
-                new[] { row["ChannelID"], row["StatusCode"], row["opUserName1"], row["Creator"], row["Source"], row["Language"] });
+            Assert.Equal(new object[] { 56, "NEW", "admin", "作者" + tag, "WEB", "zh,en", "<p><b>海上</b>丝绸之路</p>", "" },
+                new[] { row["ChannelID"], row["StatusCode"], row["opUserName1"], row["Creator"], row["Source"], row["Language"],
+                    row["Description"], row["Coverage"] });
             Assert.NotEqual(DBNull.Value, row["opDate1"]);
             Assert.Contains("ChannelItemPage.aspx?NodeID=56", c.Url);
             Assert.Contains("<td>新节目" + tag + "</td>", c.Html);
@@ -142,7 +144,7 @@ namespace ExtModuleCMS.Tests
         public void UpdateAndVerifyLinksSaveAndStampWorkflow()
         {
             string tag = Tag();
-            int id = Add(tag);
+            int id = Add(tag, coverage: "两集\r\n上下");
             string list = Search(tag).Html;
             int step = 0;
             foreach (string action in new[] { "UPDATE", "VERIFY" })
@@ -155,7 +157,8 @@ namespace ExtModuleCMS.Tests
                 Assert.Contains("value=\"" + tag + (step == 0 ? "" : "-1") + "\"", c.Html);
                 c.Post("btnSave", new Dictionary<string, string> { { "Title$txt", tag + "-" + ++step } });
                 DataRow row = Row(id);
-                Assert.Equal(new object[] { tag + "-" + step, action, "admin" }, new[] { row["Title"], row["StatusCode"], row["opUserName" + order] });
+                Assert.Equal(new object[] { tag + "-" + step, action, "admin", "两集\r\n上下" },
+                    new[] { row["Title"], row["StatusCode"], row["opUserName" + order], row["Coverage"] });
                 Assert.NotEqual(DBNull.Value, row["opDate" + order]);
                 Assert.Contains("ChannelItemPage.aspx?NodeID=56", c.Url);
             }

@@ -30,6 +30,8 @@ namespace ExtModuleCMS.Tests
         {
             http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
             http.BaseAddress = new Uri(BaseUrl);
+            // A page that hangs fails its test instead of holding up the run.
+            http.Timeout = TimeSpan.FromSeconds(30);
         }
 
         /// <summary>A client that has signed in through StakePage (Init).</summary>

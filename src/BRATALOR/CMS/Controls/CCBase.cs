@@ -172,14 +172,18 @@ namespace BRATALOR.CMS.Controls
         }
 
         /// <summary>
-        /// The title, then the input.
+        /// The title, then the input. The input is rendered unindented: Mono writes the indentation
+        /// after a text area's opening line break, and a browser would post it back as text.
         /// </summary>
         protected override void RenderContents(HtmlTextWriter writer)
         {
             writer.Write("<span class=\"ccTitle\" style=\"display:inline-block;width:10em;vertical-align:top\">");
             writer.Write(HttpUtility.HtmlEncode(title));
             writer.Write("</span>");
+            int indent = writer.Indent;
+            writer.Indent = 0;
             RenderChildren(writer);
+            writer.Indent = indent;
         }
     }
 }

@@ -24,7 +24,8 @@ namespace BRATALOR.CMS.DataAccess
         }
 
         /// <summary>
-        /// The matching definitions by FieldOrder, each with its FieldLookups.
+        /// The matching definitions by FieldOrder, each with its FieldLookups by FieldLookupID, so a
+        /// parent comes before its children (the definitions import relinks them in that order).
         /// </summary>
         public IList GetFieldDefinition(string condition)
         {
@@ -58,7 +59,7 @@ namespace BRATALOR.CMS.DataAccess
                 }
             }
             foreach (CMS_FieldDefinition def in result)
-                def.FieldLookups = GetFieldLookup("where FieldDefinitionID=" + def.FieldDefinitionID);
+                def.FieldLookups = GetFieldLookup("where FieldDefinitionID=" + def.FieldDefinitionID, "FieldLookupID");
             return result;
         }
 
@@ -108,10 +109,15 @@ namespace BRATALOR.CMS.DataAccess
         /// </summary>
         public IList GetFieldLookup(string condition)
         {
+            return GetFieldLookup(condition, "LookupOrder, FieldLookupID");
+        }
+
+        private IList GetFieldLookup(string condition, string orderBy)
+        {
             ArrayList result = new ArrayList();
             using (MySqlConnection connection = new MySqlConnection(connectionString))
             using (MySqlCommand command = new MySqlCommand(
-                "select * from CMS_FieldLookup " + condition + " order by LookupOrder, FieldLookupID", connection))
+                "select * from CMS_FieldLookup " + condition + " order by " + orderBy, connection))
             {
                 connection.Open();
                 using (MySqlDataReader reader = command.ExecuteReader())

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="System_MetaDataEditPage" MasterPageFile="~/BRATALOR/SystemWebApp/AppSystem/ExtSystem/XFCMS/Common/PageMaster.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" ValidateRequest="false" Inherits="System_MetaDataEditPage" MasterPageFile="~/BRATALOR/SystemWebApp/AppSystem/ExtSystem/XFCMS/Common/PageMaster.master" %>
 <asp:Content ID="cntBody" ContentPlaceHolderID="cphBody" runat="server">
     <asp:Table ID="table" runat="server"></asp:Table>
     <table>
