@@ -489,6 +489,8 @@ public class System_ChannelItemPage : WebPageBase
 			TreeSet channelTree = (TreeSet)sessionState.ExtSessionData["CHANNELTREE"];
 			ResourceTreeDao resourceDao = new ResourceTreeDao(XFMainApplication.Instance.HibSessions);
 			IList nodes = resourceDao.GetResourceTreeNodes(" Where ResourceTreeID=" + Convert.ToInt32(currentChannelID));
+			if (nodes.Count == 0)
+				return false;
 			string currentChannelCode = ((SYS_ResourceTree)nodes[0]).Code;
 			bool hasPermission = false;
 
@@ -540,6 +542,8 @@ public class System_ChannelItemPage : WebPageBase
 			}
 
 		}
+		else if (!CheckPrivilege())
+			Response.Redirect("NoPrivilegeErrorPage.aspx");
 
 		//add dynamic control
 		AddSearchCriteria();

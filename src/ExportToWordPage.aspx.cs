@@ -59,7 +59,7 @@ public partial class System_ExportToWordPage : WebPageBase
             {
                 foreach (BRATALOR.CMS.Model.CMS_FieldDefinition fieldDef in fields)
                 {
-                    AddField(fieldDef.FieldDisplayName, row[fieldDef.FieldDbColumnName] as string);
+                    AddField(fieldDef.FieldDisplayName, Convert.ToString(row[fieldDef.FieldDbColumnName]));
                 }
                 AddField(" ", " ");
             }

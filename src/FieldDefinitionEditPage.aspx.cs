@@ -111,7 +111,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
     {
         if (ddlDisplayType.SelectedValue == "TEXTBOX" && rdIfMulti.SelectedValue == "ML")
             txtSize.Enabled = false;
-        else
+        else if (ddlDisplayType.SelectedValue == "TEXTBOX")
             txtSize.Enabled = true;
     }
 
@@ -663,10 +663,10 @@ public class System_FieldDefinitionEditPage : WebPageBase
         // No resolver, so external entities and DTDs are not fetched while loading.
         xmlDoc.XmlResolver = null;
         xmlDoc.Load(file.InputStream);
-        // The first node is expected to be the document element, and its first child is the top
-        // node. Each node needs "order", "name" and "code" attributes. A missing one throws, and a
+        // The first child of the document element is the top node, whatever comes before it.
+        // Each node needs "order", "name" and "code" attributes. A missing one throws, and a
         // non-integer order fails in Convert.ToInt32.
-        XmlNode rootNode = xmlDoc.FirstChild.FirstChild;
+        XmlNode rootNode = xmlDoc.DocumentElement.FirstChild;
         string nodeOrder = rootNode.Attributes["order"].Value;
         string nodeText = rootNode.Attributes["name"].Value;
         string nodeValue = rootNode.Attributes["code"].Value;

@@ -22,19 +22,26 @@ public partial class System_ImageUploadPage : System.Web.UI.Page
             string savePath = System.Configuration.ConfigurationSettings.AppSettings["UserDataPath"] + "\\Upload\\";
 
             //Generate the file name
-            string fileName = System.DateTime.Now.Ticks.ToString();
+            string fileName = System.Guid.NewGuid().ToString("N");
 
             //Get the file type
             string fullName = flUpload.PostedFile.FileName;
             int dotIndex = fullName.LastIndexOf(".");
             string fileType = dotIndex >= 0 ? fullName.Substring(dotIndex) : "";
+            //only image files are kept: a page or script would run when its URL is requested
+            if (System.Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp" }, fileType.ToLower()) < 0)
+            {
+                cvPage.ErrorMessage = "请选择图片文件";
+                cvPage.IsValid = false;
+                return;
+            }
 
             //Save the file
             flUpload.PostedFile.SaveAs(savePath + fileName + fileType);
 
             string url = System.Configuration.ConfigurationSettings.AppSettings["UserDataUrl"]+ "/Upload/";
 
-            Response.Write("<script language='javascript'>window.opener.aspnetForm." + Request.QueryString["fieldName"] + ".value = '" + url + fileName + fileType +  "';window.close();</script>");
+            Response.Write("<script language='javascript'>window.opener.aspnetForm['" + HttpUtility.JavaScriptStringEncode(Request.QueryString["fieldName"]) + "'].value = '" + HttpUtility.JavaScriptStringEncode(url + fileName + fileType) +  "';window.close();</script>");
         }
         else
         {

@@ -9,6 +9,8 @@ using Resources;
 
 using BRATALOR.Utility.Web;
 using BRATALOR.SystemBase;
+using BRATALOR.SystemWebComponent;
+using BRATALOR.SystemWebComponent.DataAccess;
 using BRATALOR.SystemWebComponent.Model;
 using BRATALOR.CMS.DataAccess;
 using BRATALOR.CMS.Model;
@@ -44,6 +46,10 @@ public class System_ImportMetaDataPage : WebPageBase
             lblSelectChannel.Text = resource.GetLocaleString("TXT_LBL_SELECT_CHANNEL");
             lblUploadFile.Text = resource.GetLocaleString("TXT_LBL_SELECT_FILE");
             btnImport.Text = resource.GetLocaleString("TXT_BTN_IMPORT");
+
+            //the channels to import into
+            ResourceTreeDao treeDao = new ResourceTreeDao(XFMainApplication.Instance.HibSessions);
+            WebsysUtility.FillTreeView(tvChannel, treeDao.GetResourceTreeSet(" where Code='CMSROOT'"), "", "");
         }
     }
 
@@ -64,10 +70,11 @@ public class System_ImportMetaDataPage : WebPageBase
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(flUpload.PostedFile.InputStream);
 
-            foreach (XmlNode row in xmlDoc.ChildNodes[0].ChildNodes[0].ChildNodes)
+            foreach (XmlNode row in xmlDoc.DocumentElement.ChildNodes[0].ChildNodes)
             {
                 list.Clear();
-                list.Add("ChannelID", 11);
+                //the selected channel, channel 11 when none is selected
+                list.Add("ChannelID", tvChannel.SelectedNode == null ? 11 : Convert.ToInt32(tvChannel.SelectedValue));
                 foreach (XmlNode col in row.ChildNodes)
                 {
                     list.Add(col.Attributes["DBColumn"].Value, col.InnerText);

@@ -33,9 +33,13 @@ public partial class System_Common_PageMaster : System.Web.UI.MasterPage
                 BRATALOR.SystemWebComponent.DataAccess.ResourceTreeDao dao = new BRATALOR.SystemWebComponent.DataAccess.ResourceTreeDao(XFMainApplication.Instance.HibSessions);
                 IList chList = dao.GetResourceTreeNodes(" where ResourceTreeID=" + nodeId);
 
-                BRATALOR.SystemWebComponent.Model.SYS_ResourceTree chMdl = chList[0] as BRATALOR.SystemWebComponent.Model.SYS_ResourceTree;
+                //no channel has that id: the channel name stays empty
+                if (chList.Count > 0)
+                {
+                    BRATALOR.SystemWebComponent.Model.SYS_ResourceTree chMdl = chList[0] as BRATALOR.SystemWebComponent.Model.SYS_ResourceTree;
 
-                lblChnlName.Text = chMdl.Name;
+                    lblChnlName.Text = chMdl.Name;
+                }
                 
             }
 

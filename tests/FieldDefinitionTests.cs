@@ -175,7 +175,7 @@ namespace ExtModuleCMS.Tests
             client.Post("btnDeleteNode", new Dictionary<string, string> { { "ddlParent", root.ToString() } });
             Assert.Equal("", Lookups(channel));
 
-            byte[] xml = Encoding.UTF8.GetBytes("<tree><node order=\"1\" name=\"华东\" code=\"EC\"><node order=\"2\" name=\"浙江\" " +
+            byte[] xml = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<tree><node order=\"1\" name=\"华东\" code=\"EC\"><node order=\"2\" name=\"浙江\" " +
                 "code=\"ZJ\"/><node order=\"1\" name=\"江苏\" code=\"JS\"><node order=\"1\" name=\"南京\" code=\"NJ\"/></node></node></tree>");
             client.Post("btnImport", fileField: "flUpload", fileName: "tree.xml", fileData: xml);
             Assert.Equal("Rights|华东|EC|\nRights|江苏|JS|EC\nRights|南京|NJ|JS\nRights|浙江|ZJ|EC", Lookups(channel));
@@ -189,7 +189,7 @@ namespace ExtModuleCMS.Tests
             client.Get(SiteClient.CmsUrl + "ImageUploadPage.aspx?fieldName=x");
             byte[] image = Encoding.ASCII.GetBytes("GIF89a-test-" + Guid.NewGuid());
             client.Post("btnUpload", fileField: "flUpload", fileName: "poster.gif", fileData: image);
-            string url = Regex.Match(client.Html, "'(/UserData/Upload/\\d+\\.gif)'").Groups[1].Value;
+            string url = Regex.Match(client.Html, "aspnetForm\\['x'\\]\\.value = '(/UserData/Upload/[0-9a-f]{32}\\.gif)'").Groups[1].Value;
             Assert.NotEqual("", url);
             Assert.True(System.IO.File.Exists("/var/tmp/xfcms" + url));
             client.Get(url);
@@ -198,6 +198,12 @@ namespace ExtModuleCMS.Tests
             client.Get(SiteClient.CmsUrl + "ImageUploadPage.aspx?fieldName=x");
             client.Post("btnUpload", fileField: "flUpload", fileName: "", fileData: new byte[0]);
             Assert.Equal("请选择上传文件", Message(client.Html));
+
+            int files = System.IO.Directory.GetFiles("/var/tmp/xfcms/UserData/Upload").Length;
+            client.Get(SiteClient.CmsUrl + "ImageUploadPage.aspx?fieldName=x");
+            client.Post("btnUpload", fileField: "flUpload", fileName: "notes.txt", fileData: image);
+            Assert.Equal("请选择图片文件", Message(client.Html));
+            Assert.Equal(files, System.IO.Directory.GetFiles("/var/tmp/xfcms/UserData/Upload").Length);
         }
 
         [Fact]

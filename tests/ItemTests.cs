@@ -66,6 +66,8 @@ namespace ExtModuleCMS.Tests
                 Assert.Contains("<td>" + HttpUtility.HtmlEncode((string)row[0]) + "</td>", c.Html);
             Assert.Contains(Count(rows.Rows.Count), c.Html);
             Assert.Matches("lblChnlName\"[^>]*>节目库<", c.Html);
+            c.Get(Cms + "ChannelItemPage.aspx?NodeID=99999");
+            Assert.Matches("lblChnlName\"[^>]*><", c.Html);
             foreach (int id in new[] { 1, 10, 11, 50, 56, 57 })
                 Assert.Contains("href=\"ChannelItemPage.aspx?NodeID=" + id + "\"", c.Html);
         }
@@ -253,13 +255,21 @@ namespace ExtModuleCMS.Tests
             Assert.Contains("<img src='http://127.0.0.1:8080/UserData/Upload/p.jpg'", c.Html);
             Assert.DoesNotContain("cov" + tag, c.Html);
             Assert.DoesNotContain("长江纪行", c.Html);
+
+            // A generated field on a number column shows its value too.
+            int channel;
+            FieldDefinitionTests.NewField(null, out channel);
+            SiteClient.Execute("insert into CMS_FieldDefinition (ChannelID, FieldDisplayName, FieldDbColumnName, " +
+                "FieldDisplayTypeCode, IsGenerated) values (@p0, '编号', 'MetaDataID', 'TEXTBOX', 'Y')", channel);
+            c.Get(Cms + "ExportToWordPage.aspx?ChannelId=" + channel);
+            Assert.Matches("编号</span></td><td[^>]*><span>" + id + "</span>", c.Html);
         }
 
         [Fact]
-        public void XmlImportAddsRowsToChannel11()
+        public void XmlImportAddsRowsToChannel11OrSelectedChannel()
         {
             string tag = Tag();
-            string xml = "<root><rows><row><col DBColumn=\"Title\">" + tag + "-x</col><col DBColumn=\"Creator\">Xml</col></row>"
+            string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<root><rows><row><col DBColumn=\"Title\">" + tag + "-x</col><col DBColumn=\"Creator\">Xml</col></row>"
                 + "<row><col DBColumn=\"Title\">" + tag + "-y</col></row></rows></root>";
             SiteClient c = SiteClient.SignedIn();
             c.Get(Cms + "ImportMetaDataPage.aspx");
@@ -267,6 +277,12 @@ namespace ExtModuleCMS.Tests
             DataTable rows = SiteClient.Query("select Title, Creator from CMS_MetaData where ChannelID=11 and Title like @p0 order by Title", tag + "%");
             Assert.Equal(new object[] { tag + "-x", "Xml", tag + "-y" }, new[] { rows.Rows[0][0], rows.Rows[0][1], rows.Rows[1][0] });
             Assert.DoesNotContain("导入文件格式不看填!", c.Html);
+
+            c.Get(Cms + "ImportMetaDataPage.aspx");
+            Match node = Regex.Match(c.Html, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;([^&]+)&#39;\\)\">归档<");
+            c.Post(null, eventTarget: node.Groups[1].Value, eventArgument: node.Groups[2].Value);
+            c.Post("btnImport", null, "flUpload", "in.xml", Encoding.UTF8.GetBytes(xml.Replace(tag, tag + "57")));
+            Assert.Equal(2, SiteClient.Query("select * from CMS_MetaData where ChannelID=57 and Title like @p0", tag + "57%").Rows.Count);
             c.Get(Cms + "ImportMetaDataPage.aspx");
             c.Post("btnImport", null, "flUpload", "bad.xml", Encoding.UTF8.GetBytes("<root><rows>"));
             Assert.Contains("导入文件格式不看填!", c.Html);
@@ -307,6 +323,12 @@ namespace ExtModuleCMS.Tests
             Assert.Contains("Pub/TestPub.aspx", c.Url);
             Assert.Contains("Fan，感谢您的投稿！", c.Html);
             Assert.Contains(Directory.GetFiles("/var/tmp/xfcms/mail"), f => Decoded(File.ReadAllText(f)).Contains("节目名称：" + name));
+
+            int mails = Directory.GetFiles("/var/tmp/xfcms/mail").Length;
+            c.Get("/BRATALOR/SystemWebApp/Pub/TestPub.aspx");
+            Assert.Equal(200, (int)c.Response.StatusCode);
+            Assert.DoesNotContain("感谢您的投稿", c.Html);
+            Assert.Equal(mails, Directory.GetFiles("/var/tmp/xfcms/mail").Length);
         }
 
         /// <summary>The mail text with its base64 parts decoded.</summary>

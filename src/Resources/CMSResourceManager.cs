@@ -99,14 +99,17 @@ namespace Resources
         {
             string code = MakeLocaleCode(language, region);
 
-            if (instances.ContainsKey(code))
+            lock (instances)
             {
-                defaultResManager = instances[code];
-            }
-            else
-            {
-                // create new instance, not exist one.
-                defaultResManager = new CMSResourceManager(language, region);
+                if (instances.ContainsKey(code))
+                {
+                    defaultResManager = instances[code];
+                }
+                else
+                {
+                    // create new instance, not exist one.
+                    defaultResManager = new CMSResourceManager(language, region);
+                }
             }
         }
 

@@ -20,15 +20,18 @@ namespace BRATALOR.SystemWebApp.Pub
 	
 	
             //节目上档日期
-            string VideoTakeDate = Request.Form["TakeDate"].ToString();
+            string VideoTakeDate = Request.Form["TakeDate"] ?? "";
             //节目名称
-            string VideoName = Request.Form["VideoName"].ToString();
+            string VideoName = Request.Form["VideoName"] ?? "";
             //节目结束日期
-            string VideoDeadLine = Request.Form["DeadLine"].ToString();
+            string VideoDeadLine = Request.Form["DeadLine"] ?? "";
             //投稿人的电子邮件地址
-            string EmailFrom = Request.Form["Email"].ToString();
+            string EmailFrom = Request.Form["Email"] ?? "";
             //投稿人姓名
-            string FromName = Request.Form["FullName"].ToString();
+            string FromName = Request.Form["FullName"] ?? "";
+            //没有投稿表单(如直接打开本页)时不发送邮件
+            if (EmailFrom == "")
+                return;
  
             //发送投稿邮件(SMTP 设置取自 Web.config 的 mailSettings)
             using (MailMessage mail = new MailMessage())
