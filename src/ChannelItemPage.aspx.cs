@@ -534,7 +534,7 @@ public class System_ChannelItemPage : WebPageBase
 				lnkImport.NavigateUrl = "MetaDataImportPage.aspx?ChannelID=" + Request.QueryString["NodeID"];
 				lnkImport.Text = resource.GetLocaleString("TXT_BTN_IMPORT");
 
-				gvChnlItem.PageSize = 10;
+				gvChnlItem.PageSize = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.PAGE_SIZE;
 				BindSortbyList();
 
 				AddDynamicColumns();

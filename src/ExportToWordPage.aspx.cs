@@ -18,7 +18,7 @@ public partial class System_ExportToWordPage : WebPageBase
 {
     public System_ExportToWordPage()
     {
-        moduleCode = "XFCMS";
+        moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
     }
 
     /// <summary>

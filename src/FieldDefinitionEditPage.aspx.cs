@@ -100,7 +100,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
 
     public System_FieldDefinitionEditPage()
     {
-        moduleCode = "XFCMS";
+        moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
     }
 
     /// <summary>

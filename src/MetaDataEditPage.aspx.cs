@@ -26,7 +26,7 @@ public class System_MetaDataEditPage : WebPageBase
 	
     public System_MetaDataEditPage()
 	{
-		this.moduleCode = "XFCMS";
+		this.moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
 	}
 	
 	private IList GetFields(string channelId)

@@ -17,7 +17,7 @@ public partial class System_MetaDataImportPage : WebPageBase
 {
     public System_MetaDataImportPage()
     {
-        moduleCode = "XFCMS";
+        moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
     }
     protected void Page_Load(object sender, EventArgs e)
     {

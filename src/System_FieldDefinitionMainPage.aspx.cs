@@ -30,7 +30,7 @@ public class System_FieldDefinitionMainPage : WebPageBase
     private string channelId;
     public System_FieldDefinitionMainPage()
     {
-        moduleCode = "XFCMS";
+        moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
     }
 
     protected void Page_Load(object sender, EventArgs e)

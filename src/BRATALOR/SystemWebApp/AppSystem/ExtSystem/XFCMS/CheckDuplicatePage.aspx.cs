@@ -17,7 +17,7 @@ public class System_CheckDuplicatePage : WebPageBase
 
     public System_CheckDuplicatePage()
     {
-        moduleCode = "XFCMS";
+        moduleCode = BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS.Common.CMSConstant.CMS_MODULE_CODE;
     }
 
     protected void Page_Load(object sender, EventArgs e)

@@ -20,7 +20,7 @@ namespace BRATALOR.SystemWebApp.AppSystem.ExtSystem.XFCMS
 
         public Default()
         {
-            moduleCode = "XFCMS";
+            moduleCode = Common.CMSConstant.CMS_MODULE_CODE;
             // Tree flags read by WebPageBase.
             showTree = true;
             doSwitchTree = true;
