@@ -58,8 +58,7 @@ public class System_ChannelItemPage : WebPageBase
 	{
 		CCBase ccControl;
 
-		String fieldType = "";
-		fieldType = field.SubTypeCode.Trim();
+		String fieldType = field.SubTypeCode.Trim();
 		if (fieldType == "ML")
 			fieldType = "SL";
 		if (fieldType == "N/A")
@@ -253,12 +252,10 @@ public class System_ChannelItemPage : WebPageBase
 
 		foreach (GridViewRow row in gvChnlItem.Rows)
 		{
-			Literal operationLink = null;
+			Literal operationLink = new Literal();
 
 			LinkButton lnkCommand = null;
-			operationLink = new Literal();
-			Literal literal = operationLink;
-			literal.Text = literal.Text +
+			operationLink.Text = operationLink.Text +
 				"<a href='" + viewEditUrl + row.Cells[1].Text + "&action=VIEW'>查看</a>";
 
 			foreach (ProcessNodeModel node in operations)
@@ -267,7 +264,7 @@ public class System_ChannelItemPage : WebPageBase
 					continue;
 				if (node.NodeCode != "DELETE")
 				{
-					literal.Text = literal.Text +
+					operationLink.Text = operationLink.Text +
                         "<a href='" + viewEditUrl + row.Cells[1].Text + "&action=" + node.NodeCode + "&opOrder=" + Convert.ToString(node.OrderNumber + 2) + "'> " + node.NodeName + " </a>";
 				}
 				else
@@ -392,9 +389,7 @@ public class System_ChannelItemPage : WebPageBase
 				break;
             default:
 				SortedList sortedList = new SortedList();
-				String opCode = btn.ID;
-                String[] opOrder = opCode.Split('_');
-                opCode = opOrder[0];
+                String[] opOrder = btn.ID.Split('_');
 				foreach (string str in objIds1)
 				{
 					sortedList.Clear();
@@ -496,8 +491,7 @@ public class System_ChannelItemPage : WebPageBase
 
 			string allowedChannel = sessionState.ExtSessionData["ALLOWED_CHANNEL"].ToString();
 			string[] channelArray = allowedChannel.Split(";".ToCharArray());
-			ArrayList allowedChannels = new ArrayList(channelArray);
-			foreach (string allowedChannelCode in allowedChannels)
+			foreach (string allowedChannelCode in channelArray)
 			{
 
 				if (channelTree.IsChildByCode(allowedChannelCode, currentChannelCode))

@@ -74,8 +74,7 @@ public partial class System_ExportToWordPage : WebPageBase
         td.HorizontalAlign = HorizontalAlign.Left;
 
         //标题
-        Label lbl = null;
-        lbl = new Label();
+        Label lbl = new Label();
         lbl.Text = title;
 
         td.BackColor = System.Drawing.Color.Gray;

@@ -177,11 +177,9 @@ public class System_FieldDefinitionEditPage : WebPageBase
     /// </summary>
     private CMS_FieldDefinition GetFieldDefinition()
     {
-        CMS_FieldDefinition model = null;
         string conditionSql = " where FieldDefinitionID=" + fieldDefinitionId;
-        model = new FieldDefinitionDao(XFMainApplication.Instance.HibSessions)
+        return new FieldDefinitionDao(XFMainApplication.Instance.HibSessions)
             .GetFieldDefinition(conditionSql)[0] as CMS_FieldDefinition;
-        return model;
     }
 
     private void ShowFieldDefinition()
@@ -260,11 +258,9 @@ public class System_FieldDefinitionEditPage : WebPageBase
 
     private IList GetFieldLookups()
     {
-        IList fieldLookups = null;
         string conditionSql = "where FieldDefinitionID=" + fieldDefinitionId;
-        fieldLookups = new FieldDefinitionDao(XFMainApplication.Instance.HibSessions)
+        return new FieldDefinitionDao(XFMainApplication.Instance.HibSessions)
             .GetFieldLookup(conditionSql);
-        return fieldLookups;
     }
 
     /// <summary>
@@ -395,7 +391,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
         model.IsSortable = rdoIsSortable.SelectedValue;
         model.IsShown = rdoIsShown.SelectedValue;
         model.IsGenerated = rdoIsGenerated.SelectedValue;
-        if (txtRefData.Visible == true)
+        if (txtRefData.Visible)
             model.RefData = txtRefData.Text.Trim();
 
         if (actionType == "add")
@@ -652,7 +648,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
 
         // FileUpload gives null or an empty file when nothing was chosen, so both cases show the
         // select-file message.
-        if (file == null || (file != null && file.ContentLength == 0))
+        if (file == null || file.ContentLength == 0)
         {
             cvPage.ErrorMessage = CMSResourceManager.GetInstance().GetLocaleString("TXT_LBL_SELECT_FILE");
             cvPage.IsValid = false;
