@@ -31,7 +31,7 @@ public class System_ChannelItemPage : WebPageBase
 	protected Label lblInfoMaintain;
 	protected Label lblFieldDef;
 	protected Label lblCurrentOperation;
-	protected Panel pnlOperaions;
+	protected Panel pnlOperations;
 	protected HyperLink lnkAdd;
 	protected HyperLink lnkImport;
 	protected Label lblSearch;
@@ -314,7 +314,7 @@ public class System_ChannelItemPage : WebPageBase
 					chk.Enabled = false;
 					chk.Text = node.NodeName;
 					chk.Checked = true;
-					pnlOperaions.Controls.Add(chk);
+					pnlOperations.Controls.Add(chk);
 
 					CMSResourceManager resource = CMSResourceManager.GetInstance();
 
@@ -342,7 +342,7 @@ public class System_ChannelItemPage : WebPageBase
 	private void CommandHandler(object sender, EventArgs e)
 	{
 		String objIds = ""; 
-		String[] objIds1 = null;   //metaDataIDs
+		String[] metaDataIds = null;
 		Button btn = sender as Button;
 		String[] ids = btn.ID.Split("_".ToCharArray());
 		String command = ids[0];
@@ -358,7 +358,7 @@ public class System_ChannelItemPage : WebPageBase
 		if (objIds.Length > 0)
 		{
 			objIds = objIds.Substring(0, objIds.Length - 1);
-			objIds1 = objIds.Split(",".ToCharArray());
+			metaDataIds = objIds.Split(",".ToCharArray());
 		}
 		else
 		{
@@ -373,7 +373,7 @@ public class System_ChannelItemPage : WebPageBase
 		{
 			case "DELETE":
 
-				foreach (string str in objIds1)
+				foreach (string str in metaDataIds)
 				{
 					dao.DeleteMetaData(Convert.ToInt32(str));
 				}
@@ -383,14 +383,14 @@ public class System_ChannelItemPage : WebPageBase
 				break;
 			case "EXPORT":
 				DataSet data = new DataSet();
-				dao.GetMetaData(data, objIds1);
+				dao.GetMetaData(data, metaDataIds);
 				System.IO.MemoryStream stream = XMLDataProcessor.Serialize(data);
 				BRATALOR.Utility.Web.WebsysUtility.DownLoadFile(Response, stream, "MetaData.xml");
 				break;
             default:
 				SortedList sortedList = new SortedList();
                 String[] opOrder = btn.ID.Split('_');
-				foreach (string str in objIds1)
+				foreach (string str in metaDataIds)
 				{
 					sortedList.Clear();
 					sortedList.Add("opUserName" + opOrder[1], sessionState.UserName);
@@ -444,23 +444,23 @@ public class System_ChannelItemPage : WebPageBase
 
 		IList displayFields = GetDisplayFields(channelId);
 
-		MetaDataDao muduleDao = new MetaDataDao(XFWebApplication.Instance.ConnectionString, displayFields);
+		MetaDataDao metaDataDao = new MetaDataDao(XFWebApplication.Instance.ConnectionString, displayFields);
 		DataSet resultData = new DataSet();
-		muduleDao.GetMetaData(resultData, orderStr, whereStr, int.MaxValue);
+		metaDataDao.GetMetaData(resultData, orderStr, whereStr, int.MaxValue);
 
 		if (resultData.Tables[0].Rows.Count > 0)
 		{
 			String objIds = "";   //metadataID
-			String[] objIds1 = null;  
+			String[] metaDataIds = null;
 			foreach (DataRow row in resultData.Tables[0].Rows)
 			{
 				objIds = objIds + row["MetaDataID"] + ",";
 			}
 			objIds = objIds.Substring(0, objIds.Length - 1);
-			objIds1 = objIds.Split(",".ToCharArray());
+			metaDataIds = objIds.Split(",".ToCharArray());
 
 			//put all metdata id into session
-			Session["MetaDataIDs"] = objIds1; 
+			Session["MetaDataIDs"] = metaDataIds; 
 		}
 
 

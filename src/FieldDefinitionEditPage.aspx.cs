@@ -43,7 +43,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
     protected TextBox txtColumnName;
     protected Label lblType;
     protected DropDownList ddlDisplayType;
-    protected Label lblIfMuti;
+    protected Label lblIfMulti;
     protected RadioButtonList rdIfMulti;
     protected RadioButtonList rdBoxType;
     protected Label lblSize;
@@ -132,7 +132,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
             lblTitle.Text = cmsMan.GetLocaleString("TXT_LBL_TITLE");
             lblDBField.Text = cmsMan.GetLocaleString("TXT_LBL_MAPPED_FIELD_NAME");
             lblType.Text = cmsMan.GetLocaleString("TXT_LBL_TYPE");
-            lblIfMuti.Text = cmsMan.GetLocaleString("TXT_LBL_IF_MULTIPLE_SELECTION");
+            lblIfMulti.Text = cmsMan.GetLocaleString("TXT_LBL_IF_MULTIPLE_SELECTION");
             lblSize.Text = cmsMan.GetLocaleString("TXT_LBL_SIZE");
             lblHeight.Text = cmsMan.GetLocaleString("TXT_LBL_HEIGHT");
             lblOrder.Text = cmsMan.GetLocaleString("TXT_LBL_ORDER");
@@ -277,7 +277,7 @@ public class System_FieldDefinitionEditPage : WebPageBase
         if (displayTypeCode == "LISTBOX" || displayTypeCode=="TEXTBOX" || displayTypeCode=="HTMLBOX")
             txtHeight.Enabled = true;
 
-        lblIfMuti.Visible = false;
+        lblIfMulti.Visible = false;
         rdBoxType.Visible = false;
         rdIfMulti.Visible = false;
         lblRefChannel.Visible = false;
@@ -288,18 +288,18 @@ public class System_FieldDefinitionEditPage : WebPageBase
             // choice.
             if (subFieldType != "")
                 WebsysUtility.SetListControlIndex(rdIfMulti, subFieldType);
-            lblIfMuti.Text = CMSResourceManager.GetInstance()
+            lblIfMulti.Text = CMSResourceManager.GetInstance()
                 .GetLocaleString("TXT_LBL_IF_MULTIPLE_LINE");
-            lblIfMuti.Visible = true;
+            lblIfMulti.Visible = true;
             rdIfMulti.Visible = true;
         }
         else if (displayTypeCode == "OPTIONBOX")
         {
             if (subFieldType != "")
                 WebsysUtility.SetListControlIndex(rdBoxType, subFieldType);
-            lblIfMuti.Text = CMSResourceManager.GetInstance()
+            lblIfMulti.Text = CMSResourceManager.GetInstance()
                 .GetLocaleString("TXT_LBL_IF_MULTIPLE_SELECTION");
-            lblIfMuti.Visible = true;
+            lblIfMulti.Visible = true;
             rdBoxType.Visible = true;
         }
         else if (displayTypeCode == "DOCUMENT")

@@ -102,9 +102,9 @@ public class System_MetaDataEditPage : WebPageBase
 		dao.GetMetaData(ds, mID);
 		DataRow row = ds.Tables[0].Rows[0];
 		
-		foreach(TableRow row1 in table.Controls)
-			foreach(TableCell c2 in row1.Controls)
-				foreach(Control c in c2.Controls)
+		foreach(TableRow tableRow in table.Controls)
+			foreach(TableCell cell in tableRow.Controls)
+				foreach(Control c in cell.Controls)
 				{
 						BRATALOR.CMS.Controls.CCBase cc = (BRATALOR.CMS.Controls.CCBase) c;
 						
@@ -159,19 +159,19 @@ public class System_MetaDataEditPage : WebPageBase
 		
 		if((null == dt) || (dt.Rows.Count == 0)) return null;
 		
-		ArrayList MDInfo = new ArrayList();
+		ArrayList infoList = new ArrayList();
 		
 		for(int i = 0; i < dt.Rows.Count; i++)
 		{
 			
-			MetaDataInfo ele = new MetaDataInfo();
-			ele.id = (int) dt.Rows[i]["MetaDataID"];
-			ele.title = dt.Rows[i]["Title"] as string;
+			MetaDataInfo info = new MetaDataInfo();
+			info.id = (int) dt.Rows[i]["MetaDataID"];
+			info.title = dt.Rows[i]["Title"] as string;
 			
-			MDInfo.Add(ele);
+			infoList.Add(info);
 		}
 		
-		return MDInfo;
+		return infoList;
 	}
 	
 	private void BuildControls()
@@ -189,29 +189,29 @@ public class System_MetaDataEditPage : WebPageBase
             AddControl(field);
         }
         
-		CMS_FieldDefinition field1 = null;
+		CMS_FieldDefinition opField = null;
 		
         foreach (ProcessNodeModel node in BRATALOR.CMS.CMSApplication.Instance.AllProcessNodeList)
         {
           if(node.OrderNumber >= - 1 && node.NodeCode != "DELETE")
           {	
-			field1 = new CMS_FieldDefinition();
+			opField = new CMS_FieldDefinition();
 			
-        	field1.FieldDbColumnName = "opUserName" + Convert.ToString(node.OrderNumber + 2);
-        	field1.FieldDisplayName = node.NodeName + "者";
-        	field1.FieldDisplayTypeCode = "TEXTBOX";
-        	field1.SubTypeCode = "SL";
+        	opField.FieldDbColumnName = "opUserName" + Convert.ToString(node.OrderNumber + 2);
+        	opField.FieldDisplayName = node.NodeName + "者";
+        	opField.FieldDisplayTypeCode = "TEXTBOX";
+        	opField.SubTypeCode = "SL";
         	
-        	AddControl(field1);
+        	AddControl(opField);
         	
-        	field1 = new CMS_FieldDefinition();
+        	opField = new CMS_FieldDefinition();
         	
-        	field1.FieldDbColumnName = "opDate" + Convert.ToString(node.OrderNumber + 2);
-        	field1.FieldDisplayName = node.NodeName + "时间";
-        	field1.FieldDisplayTypeCode = "TEXTBOX";
-        	field1.SubTypeCode = "SL";
+        	opField.FieldDbColumnName = "opDate" + Convert.ToString(node.OrderNumber + 2);
+        	opField.FieldDisplayName = node.NodeName + "时间";
+        	opField.FieldDisplayTypeCode = "TEXTBOX";
+        	opField.SubTypeCode = "SL";
 
-        	AddControl(field1);
+        	AddControl(opField);
           }
         }
 	}
@@ -219,17 +219,17 @@ public class System_MetaDataEditPage : WebPageBase
 	private void AddControl(CMS_FieldDefinition field)
 	{
 		TableRow row = new TableRow();
-		TableCell cell1 = new TableCell();
+		TableCell cell = new TableCell();
 		
-		cell1.HorizontalAlign = HorizontalAlign.Left;
+		cell.HorizontalAlign = HorizontalAlign.Left;
 		
 		BRATALOR.CMS.Controls.CCBase cc = CreateControl("", field);
 		
 		cc.EnableViewState = true;
 		
-		cell1.Controls.Add(cc);
+		cell.Controls.Add(cc);
 
-		row.Controls.Add(cell1);
+		row.Controls.Add(cell);
 		table.Controls.Add(row);
 	}
 	
@@ -269,9 +269,9 @@ public class System_MetaDataEditPage : WebPageBase
 
 		SortedList list = new SortedList();
 		
-        foreach(TableRow row1 in table.Controls)
-			foreach(TableCell c2 in row1.Controls)
-				foreach(Control c in c2.Controls)
+        foreach(TableRow tableRow in table.Controls)
+			foreach(TableCell cell in tableRow.Controls)
+				foreach(Control c in cell.Controls)
 				{
 						BRATALOR.CMS.Controls.CCBase cc = (BRATALOR.CMS.Controls.CCBase) c;
 						
@@ -313,9 +313,9 @@ public class System_MetaDataEditPage : WebPageBase
 		string source = "";
 		string pageUrl = "";
 		
-         foreach(TableRow row1 in table.Controls)
-			foreach(TableCell c2 in row1.Controls)
-				foreach(Control c in c2.Controls)
+         foreach(TableRow tableRow in table.Controls)
+			foreach(TableCell cell in tableRow.Controls)
+				foreach(Control c in cell.Controls)
 				{
 					BRATALOR.CMS.Controls.CCBase cc = (BRATALOR.CMS.Controls.CCBase) c;
 					

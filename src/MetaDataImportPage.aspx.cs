@@ -46,9 +46,9 @@ public partial class System_MetaDataImportPage : WebPageBase
         DataTable dt = ds.Tables[0];
 
         string[] columnNames = new string[dt.Columns.Count];
-        for (int ui = 0; ui < dt.Columns.Count; ui++)
+        for (int i = 0; i < dt.Columns.Count; i++)
         {
-            columnNames[ui] = dt.Columns[ui].ColumnName;
+            columnNames[i] = dt.Columns[i].ColumnName;
         }
 
         //更改当前页面的频道编号为当前选择的频道编号

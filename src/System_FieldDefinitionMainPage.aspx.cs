@@ -24,7 +24,7 @@ public class System_FieldDefinitionMainPage : WebPageBase
     protected FileUpload flUpload;
     protected Button btnImport;
     protected GridView gvData;
-    protected Button bthNew;
+    protected Button btnNew;
     protected Button btnExport;
 
     private string channelId;
@@ -38,11 +38,11 @@ public class System_FieldDefinitionMainPage : WebPageBase
         this.channelId = Request.QueryString["ChannelID"];
         if (!this.Page.IsPostBack)
         {
-            CMSResourceManager manger = CMSResourceManager.GetInstance();
-            this.lblSelectFile.Text = manger.GetLocaleString("TXT_LBL_SELECT_FILE");
-            this.btnImport.Text = manger.GetLocaleString("TXT_BTN_IMPORT");
-            this.bthNew.Text = manger.GetLocaleString("TXT_BTN_NEW");
-            this.btnExport.Text = manger.GetLocaleString("TXT_BTN_EXPORT");
+            CMSResourceManager manager = CMSResourceManager.GetInstance();
+            this.lblSelectFile.Text = manager.GetLocaleString("TXT_LBL_SELECT_FILE");
+            this.btnImport.Text = manager.GetLocaleString("TXT_BTN_IMPORT");
+            this.btnNew.Text = manager.GetLocaleString("TXT_BTN_NEW");
+            this.btnExport.Text = manager.GetLocaleString("TXT_BTN_EXPORT");
             FieldDefinitionDao fieldDao = new FieldDefinitionDao(XFMainApplication.Instance.HibSessions);
             int channelNumber;
             // An unparsable or missing ChannelID leaves channelNumber at 0, so the query still
@@ -75,7 +75,7 @@ public class System_FieldDefinitionMainPage : WebPageBase
     }
     #endregion
 
-    protected void bthNew_Click(object sender, EventArgs e)
+    protected void btnNew_Click(object sender, EventArgs e)
     {
         Response.Redirect("FieldDefinitionEditPage.aspx?action=add&ChannelID=" + Request["ChannelID"]);
     }
@@ -126,7 +126,7 @@ public class System_FieldDefinitionMainPage : WebPageBase
 
                     // The ID as read from the file, kept before the insert gives the lookup a new
                     // one.
-                    int newLookupID = lookup.FieldLookupID;
+                    int fileLookupID = lookup.FieldLookupID;
                     lookup.FieldDefinitionID = id;
                     // Child lists are cleared so each lookup is saved on its own and relinked
                     // through the table, not through the tree held in the file.
@@ -148,7 +148,7 @@ public class System_FieldDefinitionMainPage : WebPageBase
                     // Maps the lookup ID from the file to the ID it was given on insert, so later
                     // lookups can find their new parent. A repeated lookup ID in the file makes
                     // Add throw, and the catch reports it as a format error.
-                    newParentIdTable.Add(newLookupID, newFieldLookupID);
+                    newParentIdTable.Add(fileLookupID, newFieldLookupID);
                 }
             }
         }

@@ -25,7 +25,7 @@
         <tr>
             <td>
                 <asp:Label ID="lblCurrentOperation" runat="server"></asp:Label>
-                <asp:Panel ID="pnlOperaions" runat="server"></asp:Panel>
+                <asp:Panel ID="pnlOperations" runat="server"></asp:Panel>
             </td>
         </tr>
         <tr>

@@ -29,7 +29,7 @@
             </td>
         </tr>
         <tr>
-            <td><asp:Label ID="lblIfMuti" runat="server"></asp:Label></td>
+            <td><asp:Label ID="lblIfMulti" runat="server"></asp:Label></td>
             <td>
                 <asp:RadioButtonList ID="rdIfMulti" runat="server" RepeatDirection="Horizontal">
                     <asp:ListItem Value="SL" Text="单行 / Single" Selected="True"></asp:ListItem>

@@ -39,7 +39,7 @@
         </tr>
         <tr>
             <td>
-                <asp:Button ID="bthNew" runat="server" OnClick="bthNew_Click" />
+                <asp:Button ID="btnNew" runat="server" OnClick="btnNew_Click" />
                 <asp:Button ID="btnExport" runat="server" OnClick="btnExport_Click" />
             </td>
         </tr>
