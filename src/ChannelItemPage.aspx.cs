@@ -389,13 +389,12 @@ public class System_ChannelItemPage : WebPageBase
 				break;
             default:
 				SortedList sortedList = new SortedList();
-                String[] opOrder = btn.ID.Split('_');
 				foreach (string str in metaDataIds)
 				{
 					sortedList.Clear();
-					sortedList.Add("opUserName" + opOrder[1], sessionState.UserName);
-					sortedList.Add("opDate" + opOrder[1], System.DateTime.Now);
-					sortedList.Add("StatusCode", opOrder[0]);
+					sortedList.Add("opUserName" + ids[1], sessionState.UserName);
+					sortedList.Add("opDate" + ids[1], System.DateTime.Now);
+					sortedList.Add("StatusCode", command);
 
 					dao.UpdateMetaData(sortedList, Convert.ToInt32(str));
 				}
